@@ -16,6 +16,7 @@ public class BoxScore : MonoBehaviour {
 		// Find needs exact names, so the spawned score object must keep the "(Clone)" suffix.
 		score = GameObject.Find("Score(Clone)").GetComponent<Score>(); 
 		GetCoin = GameObject.Find("Player").GetComponent<GetCoin>(); 
+		Save_Coins ();
 
 		TextScoreShow = ScoreShow.GetComponent<GUIText> ();
 		TextBestScore = BestScore.GetComponent<GUIText> ();
