@@ -4,10 +4,11 @@ using GoogleMobileAds.Api;
 
 public class Admob : MonoBehaviour {
 
+	BannerView bannerView;
+
 	// Use this for initialization
 	void Start () {
-		// Runs once per scene load; the banner view is not stored, so it is never hidden or
-		// destroyed here.
+		// Runs once per scene load; the banner view is stored and destroyed with this scene.
 		RequestBanner ();
 	}
 	
@@ -15,10 +16,13 @@ public class Admob : MonoBehaviour {
 	void Update () {
 	
 	}
+	void OnDestroy () {
+		bannerView.Destroy ();
+	}
 	private void RequestBanner(){
 		string AppID = "ca-app-pub-0000000000000000/0000000000";
 		// The banner is anchored to the bottom edge of the screen.
-		BannerView bannerView = new BannerView (AppID, AdSize.Banner, AdPosition.Bottom);
+		bannerView = new BannerView (AppID, AdSize.Banner, AdPosition.Bottom);
 		AdRequest request = new AdRequest.Builder ().Build ();
 		bannerView.LoadAd (request);
 	}

@@ -1,5 +1,5 @@
 // Stand-in for the mobile-ads SDK (GoogleMobileAds.Api), not the SDK: no ad service is reached; a
-// banner request is printed with its ad unit, size and position.
+// banner request is printed with its ad unit, size and position, and so is its destroy.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -49,6 +49,11 @@ namespace GoogleMobileAds.Api
 		public void LoadAd (AdRequest request)
 		{
 			Engine.Log ("BannerView.LoadAd " + adUnitId + " " + size + " " + position);
+		}
+
+		public void Destroy ()
+		{
+			Engine.Log ("BannerView.Destroy " + adUnitId);
 		}
 	}
 }

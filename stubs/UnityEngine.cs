@@ -12,7 +12,7 @@ namespace UnityEngine
 {
 	/// <summary>
 	/// The frame loop: Start once before a behaviour's first Update, physics and triggers, Update,
-	/// coroutines, then the frame's destroys and scene load.
+	/// coroutines, then the frame's destroys (OnDestroy) and scene load.
 	/// </summary>
 	public static class Engine
 	{
@@ -60,6 +60,7 @@ namespace UnityEngine
 			foreach (GameObject child in g.children.ToList ()) {
 				Remove (child);
 			}
+			g.components.OfType<MonoBehaviour> ().ToList ().ForEach (b => Send (b, "OnDestroy"));
 			g.destroyed = true;
 			g.components.ForEach (c => c.destroyed = true);
 			(g.parent == null ? Roots : g.parent.children).Remove (g);

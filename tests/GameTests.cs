@@ -15,6 +15,7 @@ public class GameTests
 	{
 		PlayerPrefs.DeleteAll ();
 		Engine.Output = log;
+		Engine.Roots.Clear ();
 		game = new Game (1);
 	}
 
@@ -118,6 +119,11 @@ public class GameTests
 	{
 		game.Run ("wait 0.1");
 		Assert.Equal (1, Said ("BannerView.LoadAd ca-app-pub-0000000000000000/0000000000 Banner Bottom"));
+		game.Run ("click Info");
+		game.Run ("click Back");
+		game.Run ("wait 0.1");
+		Assert.Equal (2, Said ("BannerView.LoadAd ca-app-pub-0000000000000000/0000000000 Banner Bottom"));
+		Assert.Equal (1, Said ("BannerView.Destroy ca-app-pub-0000000000000000/0000000000"));
 	}
 
 	[Fact]
