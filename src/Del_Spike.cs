@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class Del_Spike : MonoBehaviour {
 
-	Create_Spikes MMP;
+	Create_Spikes CS;
 
 	// Use this for initialization
 	void Start () {
-		MMP = GameObject.Find ("Player").GetComponent<Create_Spikes>();
+		CS = GameObject.Find ("Player").GetComponent<Create_Spikes>();
 	}
 	
 	// Update is called once per frame
@@ -16,8 +16,8 @@ public class Del_Spike : MonoBehaviour {
 
 	void Destroy_Spike () {
 		// Counts itself out so Create_Spikes can spawn the next batch once all are gone.
-		if (MMP.allow_Destroy) {
-			MMP.Count_Num_Destroyed++;
+		if (CS.allow_Destroy) {
+			CS.Count_Num_Destroyed++;
 			Destroy (gameObject);
 		}
 	}
