@@ -6,7 +6,7 @@ public class Create_Shuriken : MonoBehaviour {
 	public int Level_Start_Create_Shuriken = 6;
 	public GameObject Shuriken;
 
-	private int Count_Create_Spike;
+	private int Count_Create_Shuriken;
 	private int level_Save;
 	// Use this for initialization
 	void Start () {
@@ -26,18 +26,18 @@ public class Create_Shuriken : MonoBehaviour {
 
 		// level_Save starts at 0, so the first batch always counts a new level.
 		if (CS.Level_Spike != level_Save) {
-			Count_Create_Spike++;
+			Count_Create_Shuriken++;
 		}
 
 		level_Save = CS.Level_Spike;
 
 		// Batch sizes alternate 1, 2, 1, 2 as the spike level changes; the count wraps from 3 to
 		// 1.
-		if (Count_Create_Spike == 3) {
-			Count_Create_Spike = 1;
+		if (Count_Create_Shuriken == 3) {
+			Count_Create_Shuriken = 1;
 		}
 
-		for (int i = 1; i <= Count_Create_Spike; i++) {
+		for (int i = 1; i <= Count_Create_Shuriken; i++) {
 			Instantiate (Shuriken);
 		}
 		
