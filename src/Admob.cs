@@ -20,9 +20,9 @@ public class Admob : MonoBehaviour {
 		bannerView.Destroy ();
 	}
 	private void RequestBanner(){
-		string AppID = "ca-app-pub-0000000000000000/0000000000";
+		string AdUnitID = "ca-app-pub-0000000000000000/0000000000";
 		// The banner is anchored to the bottom edge of the screen.
-		bannerView = new BannerView (AppID, AdSize.Banner, AdPosition.Bottom);
+		bannerView = new BannerView (AdUnitID, AdSize.Banner, AdPosition.Bottom);
 		AdRequest request = new AdRequest.Builder ().Build ();
 		bannerView.LoadAd (request);
 	}
