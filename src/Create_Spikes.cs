@@ -68,7 +68,7 @@ public class Create_Spikes : MonoBehaviour
 				
 				allow_Destroy = false;
 				Icount_Save = 0;
-				Save_Position_Spike_Y = new float[11];
+				Save_Position_Spike_Y = new float[Position_Spike_Y.Length];
 				Up_Level ();
 				for (int i = 1; i <= Level_Spike; i++) {
 					Rand_Spike_Y = Random.Range (0, Position_Spike_Y.Length);
