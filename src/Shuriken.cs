@@ -80,9 +80,8 @@ public class Shuriken : MonoBehaviour
 
 	void Rotation_360 ()
 	{
-		Quaternion rotation = transform.rotation;
 		// Turns 8 degrees per frame, so the spin rate follows the frame rate.
-		transform.rotation = rotation * Quaternion.AngleAxis (8, Vector3.forward);
+		transform.rotation = transform.rotation * Quaternion.AngleAxis (8, Vector3.forward);
 	}
 
 	void Destroy_Shuriken ()
