@@ -90,14 +90,14 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job01_StartUpSetsTheScreenAndLoadsGamePlay ()
+	public void StartUpSetsTheScreenAndLoadsGamePlay ()
 	{
 		Assert.Equal (1, Said ("Screen.SetResolution 480x800 fullscreen"));
 		Assert.Equal ("GamePlay", Engine.SceneName);
 	}
 
 	[Fact]
-	public void Job02_MainMenuShowsSavedCoinsPulsesBobsAndSendsShurikens ()
+	public void MainMenuShowsSavedCoinsPulsesBobsAndSendsShurikens ()
 	{
 		PlayerPrefs.SetInt ("SaveCoin", 5);
 		game.Run ("wait 0.3");
@@ -115,7 +115,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job03_BannerIsRequestedAtTheBottom ()
+	public void BannerIsRequestedAtTheBottom ()
 	{
 		game.Run ("wait 0.1");
 		Assert.Equal (1, Said ("BannerView.LoadAd ca-app-pub-0000000000000000/0000000000 Banner Bottom"));
@@ -127,7 +127,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job04_FirstTapStartsTheRunAndEveryTapJumps ()
+	public void FirstTapStartsTheRunAndEveryTapJumps ()
 	{
 		game.Run ("wait 0.5");
 		game.Run ("tap");
@@ -145,7 +145,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job05_PlayerTurnsAtWallsAndScoresFromTheSecond ()
+	public void PlayerTurnsAtWallsAndScoresFromTheSecond ()
 	{
 		game.Run ("tap");
 		bool right = Move.State_Left_Right;
@@ -162,7 +162,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job06_WallReachedSpawnsSpikesOnTheWallAhead ()
+	public void WallReachedSpawnsSpikesOnTheWallAhead ()
 	{
 		PlayToSecondWall ();
 		List<GameObject> spikes = Live<Del_Spike> ();
@@ -172,7 +172,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job07_ShurikensCrossFromSpikeLevelSix ()
+	public void ShurikensCrossFromSpikeLevelSix ()
 	{
 		Hold ();
 		while (Player.GetComponent<Create_Spikes> ().Level_Spike < 6) {
@@ -185,7 +185,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job08_TouchedCoinCountsAndTheNextAppears ()
+	public void TouchedCoinCountsAndTheNextAppears ()
 	{
 		game.Run ("tap");
 		GameObject first = GameObject.Find ("Coin(Clone)");
@@ -196,7 +196,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job09_TouchingTheBottomRowKillsAndTheBoxFollows ()
+	public void TouchingTheBottomRowKillsAndTheBoxFollows ()
 	{
 		game.Run ("tap");
 		game.Run ("wait 2");
@@ -211,7 +211,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job10_ScoreBoxShowsAndSavesANewBestAndTheCoins ()
+	public void ScoreBoxShowsAndSavesANewBestAndTheCoins ()
 	{
 		PlayerPrefs.SetInt ("SaveScore", 1);
 		PlayerPrefs.SetInt ("SaveCoin", 3);
@@ -229,7 +229,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job11_RetryAndMenuShowTheNewCoinTotal ()
+	public void RetryAndMenuShowTheNewCoinTotal ()
 	{
 		game.Run ("wait 0.1");
 		Assert.Equal ("0 Coins", Label ("SavedCoins"));
@@ -253,7 +253,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job12_InfoShowsTheNamesAndBackReturns ()
+	public void InfoShowsTheNamesAndBackReturns ()
 	{
 		game.Run ("click Info");
 		game.Run ("wait 0.1");
@@ -265,7 +265,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job13_ShareOpensTheChooserWithTheText ()
+	public void ShareOpensTheChooserWithTheText ()
 	{
 		game.Run ("click Share");
 		Assert.Equal (1, Said ("startActivity(android.content.Intent.createChooser("));
@@ -277,7 +277,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job14_RateOpensTheStore ()
+	public void RateOpensTheStore ()
 	{
 		game.Run ("click Rate");
 		Assert.Equal (1, Said ("Application.OpenURL market://details?id=com.VelroDex.SpikesCat"));
